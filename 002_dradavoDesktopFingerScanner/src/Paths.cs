@@ -1,4 +1,5 @@
 using dradavo.Desktop.FingerScanner.BLL.General;
+using Writelog = dradavo.Desktop.FingerScanner.BLL.General.Writelog;
 using dradavo.Desktop.FingerScanner.BLL.PushPull;
 using dradavo.Desktop.FingerScanner.BLL.PushPull.Configuration;
 using System;

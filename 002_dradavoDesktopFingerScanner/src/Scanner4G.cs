@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
-using dradavo.Desktop.FingerScanner.BLL.General.Attributable;
 using dradavo.Desktop.FingerScanner.BLL.General.Writelog;
 using dradavo.Desktop.FingerScanner.BLL.PushPull;
 using dradavo.Desktop.FingerScanner.BLL.PushPull.Template;

@@ -7,16 +7,12 @@ using dradavo.Desktop.FingerScanner.BLL.Extension.Methods;
 using dradavo.Desktop.FingerScanner.BLL.General;
 using dradavo.Desktop.FingerScanner.BLL.PushPull;
 using dradavo.Desktop.FingerScanner.BLL.PushPull.Template;
-using dradavo.Desktop.FingerScanner.BLL.PushPull.TemplateLogic;
 using Morpho.MorphoAccess.Maci;
 using dradavo.Desktop.FingerScanner.PPService;
 using dradavo.Desktop.FingerScanner.BLL.Scanners;
-using dradavo.Desktop.FingerScanner.ViewMain;
-using dradavo.Desktop.FingerScanner.BLL.Extension.Singleton;
 using Writelog = dradavo.Desktop.FingerScanner.BLL.General.Writelog;
-using dradavo.Desktop.FingerScanner.BLL.Extension.Messaging;
 using dradavo.Desktop.FingerScanner.Configuration;
-using dradavo.Desktop.FingerScanner.BLL.Extension.Reports.ReportTree;
+using Paths = dradavo.Desktop.FingerScanner.Configuration.Paths;
 
 public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
 {

@@ -74,7 +74,7 @@ namespace dradavo.Desktop.FingerScanner
                     scanners.Add(reader.ScannerIDString, scanner);
 
                     //create directories
-                    if (Paths.CreateDirectory(reader.ScannerIDString) == false)
+                    if (Configuration.Paths.CreateDirectory(reader.ScannerIDString) == false)
                     {
                         Log.add_log("Error creating directory for Reader Id:" + reader.ScannerIDString);
                     }

@@ -181,6 +181,7 @@ namespace dradavo.Desktop.FingerScanner
             this.btnPing.TabIndex = 8;
             this.btnPing.Text = "Ping";
             this.btnPing.UseVisualStyleBackColor = false;
+            this.btnPing.Click += new System.EventHandler(this.btnPing_Click);
             // 
             // tbReaderName
             // 

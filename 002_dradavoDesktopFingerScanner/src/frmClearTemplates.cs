@@ -1,13 +1,12 @@
 using dradavo.Desktop.FingerScanner.BLL.Abstract;
 using dradavo.Desktop.FingerScanner.BLL.General;
-using dradavo.Desktop.FingerScanner.BLL.Parsers;
+using Writelog = dradavo.Desktop.FingerScanner.BLL.General.Writelog;
 using dradavo.Desktop.FingerScanner.BLL.PushPull;
 using dradavo.Desktop.FingerScanner.BLL.PushPull.PushPullMain;
 using dradavo.Desktop.FingerScanner.BLL.Scanners;
+using dradavo.Desktop.FingerScanner.Configuration;
 using dradavo.Desktop.FingerScanner.ErrorProvide;
 using dradavo.Desktop.FingerScanner.PPService;
-using dradavo.Desktop.FingerScanner.ServiceController;
-using brasaLin;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,6 +6,7 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
+using UpdateAppConfig = dradavo.Desktop.FingerScanner.Configuration.UpdateConfig;
 
 namespace dradavo.Desktop.FingerScanner.Configuration
 {
@@ -67,11 +68,11 @@ namespace dradavo.Desktop.FingerScanner.Configuration
         {
             get
             {
-                return (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.MobiusWebaddressURL].ToString());
+                return (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.AllemexWebaddressURL].ToString());
             }
             set
             {
-                UpdateAppConfig.SaveText(AppconfigKeys.MobiusWebaddressURL, value);
+                UpdateAppConfig.SaveText(AppconfigKeys.AllemexWebaddressURL, value);
             }
         }
 

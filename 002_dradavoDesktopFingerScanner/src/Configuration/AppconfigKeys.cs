@@ -170,6 +170,11 @@ namespace dradavo.Desktop.FingerScanner.Configuration
         public static string AllemexWebaddressURL { get { return "SyrovexScan_Ping_Website"; } }
 
         /// <summary>
+        /// Time and attendance mode of the ds installation
+        /// </summary>
+        public static string ActivateTAMode { get { return "dradavo.desktop.ActivateTAMode"; } }
+
+        /// <summary>
         /// Security service address key. It follows the same SyrovexScan_dradavo_web_service_
         /// pattern as the timelog, support ticket, root and push/pull keys below.
         /// </summary>

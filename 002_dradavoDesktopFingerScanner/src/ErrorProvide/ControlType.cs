@@ -1,4 +1,3 @@
-using dradavo.Desktop.FingerScanner.BLL.Enrolee;
 using dradavo.Desktop.FingerScanner.Configuration.Client;
 using Morpho.MorphoAccess.Maci;
 using System.Windows.Forms;

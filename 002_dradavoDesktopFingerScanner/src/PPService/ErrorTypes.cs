@@ -1,7 +1,6 @@
 using System.ServiceModel;
 using System.Runtime.Serialization;
 using System.CodeDom.Compiler;
-using dradavo.Desktop.FingerScanner.ReaderService;
 
 namespace dradavo.Desktop.FingerScanner.PPService
 {

@@ -15,19 +15,19 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         /// Returns export-folder entries with no fingerprint match on the reader. The result copies
         /// only type, id and finger index and never carries template data.
         /// </summary>
-        public List<Template> GetTemplatesDeletedReaderList(List<Template> exportFolderList, List<Template> readerTemplateList)
+        public List<PPService.Template> GetTemplatesDeletedReaderList(List<PPService.Template> exportFolderList, List<PPService.Template> readerTemplateList)
         {
-            List<Template> diffList = new List<Template>();
+            List<PPService.Template> diffList = new List<PPService.Template>();
 
             // The early return covers only both lists being empty. An empty export list with a
             // non-empty reader list still gives an empty result through the loop.
             if (exportFolderList.Count == 0 && readerTemplateList.Count == 0)
                 return diffList;
             
-            foreach (Template exportFolderTemplate in exportFolderList)
+            foreach (PPService.Template exportFolderTemplate in exportFolderList)
             {
                 if (!readerTemplateList.Exists(record => (record.TemplateId == exportFolderTemplate.TemplateId) && (record.FingerIndex == exportFolderTemplate.FingerIndex) && (record.BioDataType == BioType.FingerPrintTemplate)))
-                    diffList.Add(new Template { BioDataType = exportFolderTemplate.BioDataType, TemplateId = exportFolderTemplate.TemplateId, FingerIndex = exportFolderTemplate.FingerIndex });
+                    diffList.Add(new PPService.Template { BioDataType = exportFolderTemplate.BioDataType, TemplateId = exportFolderTemplate.TemplateId, FingerIndex = exportFolderTemplate.FingerIndex });
             }
 
             return diffList;
@@ -37,17 +37,17 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         /// Returns inactive entries that are still on the reader, so these are the ones to erase.
         /// Reader entries count only when their type is FingerPrintTemplate.
         /// </summary>
-        public List<Template> GetTemplatesToRemoveFromReader(List<Template> inactiveTemplateList, List<Template> readerTemplateList)
+        public List<PPService.Template> GetTemplatesToRemoveFromReader(List<PPService.Template> inactiveTemplateList, List<PPService.Template> readerTemplateList)
         {
-            List<Template> diffList = new List<Template>();
+            List<PPService.Template> diffList = new List<PPService.Template>();
 
             if (inactiveTemplateList.Count == 0 && readerTemplateList.Count == 0)
                 return diffList;
             
-            foreach (Template inactiveTemplate in inactiveTemplateList)
+            foreach (PPService.Template inactiveTemplate in inactiveTemplateList)
             {
                 if (readerTemplateList.Exists(record => (record.TemplateId == inactiveTemplate.TemplateId) && (record.FingerIndex == inactiveTemplate.FingerIndex) && (record.BioDataType == BioType.FingerPrintTemplate)))
-                    diffList.Add(new Template { BioDataType = inactiveTemplate.BioDataType, TemplateId = inactiveTemplate.TemplateId, FingerIndex = inactiveTemplate.FingerIndex });
+                    diffList.Add(new PPService.Template { BioDataType = inactiveTemplate.BioDataType, TemplateId = inactiveTemplate.TemplateId, FingerIndex = inactiveTemplate.FingerIndex });
             }
 
             return diffList;

@@ -27,7 +27,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             byte[] bdata = null;
             bdata = fileLocation.ConvertFromTem();
             // The bio data travels as a separate argument, not inside the Template object.
-            PPService.Template template = new Template()
+            PPService.Template template = new PPService.Template()
             {
                 TemplateId = TemplateIid,
                 FingerIndex = FingerIndex,
@@ -76,7 +76,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         /// <summary>
         /// Update Last SyncDate on server
         /// </summary>
-        public bool UpdateLastSyncDate(int scannerId, Template lastTemplate)
+        public bool UpdateLastSyncDate(int scannerId, PPService.Template lastTemplate)
         {
             Exception exception = null;
             bool x = false;
@@ -644,7 +644,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         /// <summary>
         /// Set List of Templates to be Archived
         /// </summary>
-        public int SetReaderTemplatesArchiveUpdate(List<Template> listDiff, int readerId, BioType bioType)
+        public int SetReaderTemplatesArchiveUpdate(List<PPService.Template> listDiff, int readerId, BioType bioType)
         {
             Exception exception = null;
             bool x = false;

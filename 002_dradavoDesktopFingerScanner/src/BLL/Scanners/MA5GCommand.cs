@@ -7,6 +7,7 @@ using Morpho.MorphoAccess.Maci;
 using dradavo.Desktop.FingerScanner.BLL.General;
 using dradavo.Desktop.FingerScanner.BLL.PushPull.Template;
 using dradavo.Desktop.FingerScanner.BLL.Extension.Methods;
+using dradavo.Desktop.FingerScanner.Configuration;
 using Log = dradavo.Desktop.FingerScanner.BLL.General.Writelog.Log;
 
 namespace dradavo.Desktop.FingerScanner.BLL.Scanners

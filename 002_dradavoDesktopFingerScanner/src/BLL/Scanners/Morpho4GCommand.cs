@@ -1,5 +1,6 @@
 using dradavo.Desktop.FingerScanner.BLL.Extension.Methods;
 using dradavo.Desktop.FingerScanner.BLL.General.Writelog;
+using dradavo.Desktop.FingerScanner.Configuration;
 using dradavo.Desktop.FingerScanner.PPService;
 using System;
 using System.Collections.Generic;

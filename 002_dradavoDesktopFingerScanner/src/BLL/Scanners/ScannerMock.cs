@@ -3,11 +3,9 @@ using dradavo.Desktop.FingerScanner.BLL.Extension.Methods;
 using dradavo.Desktop.FingerScanner.BLL.General;
 using dradavo.Desktop.FingerScanner.BLL.General.Writelog;
 using dradavo.Desktop.FingerScanner.BLL.PushPull.Template;
+using dradavo.Desktop.FingerScanner.Configuration;
 using dradavo.Desktop.FingerScanner.PPService;
-using Morpho.MorphoAccess.General;
-using Morpho.MorphoAccess.General.Results;
 using Morpho.MorphoAccess.Maci;
-using Morpho.MorphoAccess.MaciInitializer;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -150,7 +148,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
         /// </summary>
         public override List<Template> GetTemplateIdListFromReader()
         {
-            List<Template> readerTemplate = FolderTemplate.GetFolderTemplateList(Paths.Reader(currentReader.ScannerIDString), GetBiodataFormat(), BioType.MaSigmaFPTemplate);
+            List<Template> readerTemplate = FolderTemplate.GetFolderTemplateList(Configuration.Paths.Reader(currentReader.ScannerIDString), GetBiodataFormat(), BioType.MaSigmaFPTemplate);
             return readerTemplate;
         }
 
@@ -175,7 +173,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                 {
                     recordSet.Add(new Record(item.ToString()));
                 }
-                var files = Directory.GetFiles(Paths.Reader(currentReader.ScannerIDString), string.Format("*{0}", GetBiodataFormat())).ToList();
+                var files = Directory.GetFiles(Configuration.Paths.Reader(currentReader.ScannerIDString), string.Format("*{0}", GetBiodataFormat())).ToList();
                 Log.add_log("Clear All");
                 ClearReader(0, files);
                 readerList.Clear();
@@ -196,7 +194,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                 foreach (Template item in templateToRemoveList)
                 {
                     // Paths.Reader is joined without a separator, so it has to end with one.
-                    string fileName = Paths.Reader(currentReader.ScannerIDString) + string.Format("{0}_{1}{2}", item.TemplateId, item.FingerIndex, GetBiodataFormat());
+                    string fileName = Configuration.Paths.Reader(currentReader.ScannerIDString) + string.Format("{0}_{1}{2}", item.TemplateId, item.FingerIndex, GetBiodataFormat());
                     filesToRemove.Add(fileName);
                     Log.add_log(string.Format("{0}", item.TemplateId.ToString()));
                 }
@@ -424,7 +422,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                 // Each item is a bare file name; the same name is copied from the export folder to
                 // the reader folder, overwriting any copy already there.
                 string src = Paths.Export(currentReader.ScannerIDString) + item;
-                string dest = Paths.Reader(currentReader.ScannerIDString) + item;
+                string dest = Configuration.Paths.Reader(currentReader.ScannerIDString) + item;
                 File.Copy(src, dest, true);
             }
         }

@@ -50,12 +50,12 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull.Configuration
         {
             get
             {
-                return ConfigurationManager.AppSettings[AppconfigKeys.MobiusWebaddressURL].ToString();
+                return ConfigurationManager.AppSettings[AppconfigKeys.AllemexWebaddressURL].ToString();
             }
 
             set
             {
-                UpdateConfig.SaveText(AppconfigKeys.MobiusWebaddressURL, value);
+                UpdateConfig.SaveText(AppconfigKeys.AllemexWebaddressURL, value);
             }
         }
 

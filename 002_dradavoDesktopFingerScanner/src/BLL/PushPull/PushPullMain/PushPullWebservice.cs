@@ -1,3 +1,4 @@
+using dradavo.Desktop.FingerScanner.Configuration;
 using dradavo.Desktop.FingerScanner.PPService;
 using System.ServiceModel;
 

@@ -1,5 +1,6 @@
 using dradavo.Desktop.FingerScanner.BLL.Abstract;
 using dradavo.Desktop.FingerScanner.BLL.General;
+using Writelog = dradavo.Desktop.FingerScanner.BLL.General.Writelog;
 using dradavo.Desktop.FingerScanner.PPService;
 using System.Collections.Generic;
 using System.Windows.Forms;
