@@ -4,11 +4,12 @@ using System.IO;
 namespace dradavo.Desktop.FingerScanner.BLL.General.Writelog
 {
     /// <summary>
-    /// Appends lines to the day's log file, Paths.Daily() + yyyy-MM-dd.log.
+    /// Appends lines to the day's log file, %appdata%\Syrovex\Logs\yyyy-MM-dd.log.
     /// </summary>
     public static class Log
     {
         private static readonly object fileLock = new object();
+        private static readonly string folder = Environment.ExpandEnvironmentVariables("%appdata%\\Syrovex\\Logs\\");
 
         public static void add_log(string text)
         {
@@ -23,8 +24,8 @@ namespace dradavo.Desktop.FingerScanner.BLL.General.Writelog
             string line = timestamp ? string.Format("{0:yyyy-MM-dd HH:mm:ss} {1}", DateTime.Now, text) : text;
             lock (fileLock)
             {
-                Directory.CreateDirectory(Configuration.Paths.Daily());
-                File.AppendAllText(Configuration.Paths.Daily() + DateTime.Now.ToString("yyyy-MM-dd") + ".log", line + Environment.NewLine);
+                Directory.CreateDirectory(folder);
+                File.AppendAllText(folder + DateTime.Now.ToString("yyyy-MM-dd") + ".log", line + Environment.NewLine);
             }
         }
 
