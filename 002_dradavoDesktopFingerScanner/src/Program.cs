@@ -11,6 +11,9 @@ namespace dradavo.Desktop.FingerScanner
         [STAThread]
         static void Main()
         {
+            // Mono's WCF client posts a reply to the calling thread's context: with the WinForms
+            // one, a service call from a button waits on its own blocked UI thread now and then.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             IDsmode dsmode = FactoryDsmode.GetInstace();
             ScannerDictionary.Load(dsmode, false);
             foreach (Scanner scanner in ScannerDictionary.Get().Values)

@@ -57,8 +57,9 @@ namespace PushPullServer
         public string DsVersion;
     }
 
-    // One instance serves all calls; ConcurrencyMode.Single makes WCF run them one at a time.
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
+    // One instance serves all calls; ConcurrencyMode.Single makes WCF run them one at a time, on its
+    // own threads (not the synchronization context of the thread that opened the host).
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single, UseSynchronizationContext = false)]
     public class Server : IPushPull
     {
         private readonly List<Reader> readers;   // in file order
