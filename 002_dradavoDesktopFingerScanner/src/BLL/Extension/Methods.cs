@@ -1,4 +1,3 @@
-using dradavo.Desktop.FingerScanner.BLL.General.Writelog;
 using dradavo.Desktop.FingerScanner.BLL.PushPull.Template;
 using System;
 using System.IO;
@@ -33,11 +32,6 @@ namespace dradavo.Desktop.FingerScanner.BLL.Extension.Methods
 
         public static void SaveTemplateToDisk(this byte[] templateData, uint templateId, int fingerIndex, string fileName)
         {
-            if (templateData == null)
-            {
-                Log.add_log(string.Format("Template {0}_{1} has no data.", templateId, fingerIndex));
-                return;
-            }
             File.WriteAllBytes(fileName, templateData);
         }
 

@@ -3,15 +3,12 @@ using dradavo.Desktop.FingerScanner.BLL.General.Writelog;
 namespace dradavo.Desktop.FingerScanner.BLL.General
 {
     /// <summary>
-    /// The last sync status reported by the template sync.
+    /// Reports the template sync's status to the log.
     /// </summary>
     public static class SyncStatus
     {
-        public static string Status { get; private set; }
-
         public static void Update(string status)
         {
-            Status = status;
             Log.add_log("Sync status: " + status);
         }
     }
