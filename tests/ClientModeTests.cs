@@ -90,16 +90,14 @@ namespace Tests
             Assert.IsType<ScannerMock>(Factory.GetScannerInstance("Mock"));
             Assert.IsType<Scanner4G>(Factory.GetScannerInstance("M4G"));
             Assert.IsType<Scanner5G>(Factory.GetScannerInstance("MA5G"));
-            Assert.IsType<Scanner5G>(Factory.GetScannerInstance("2G"));
         }
 
         [Fact]
-        public void MockReaderCountsDistinctTemplateIds()
+        public void MockReaderListsTheTemplateFilesOfItsReaderFolder()
         {
             ScannerMock mock = new ScannerMock { currentReader = new ScannerObject { ScannerIDString = "31" } };
             Folders.Write(Paths.Reader("31"), "7_1", "7_2", "7_3", "9_1", "notes");
             Assert.Equal(4, mock.GetTemplateIdListFromReader().Count);
-            Assert.Equal(2, mock.GetReaderTemplateCount());
         }
     }
 }

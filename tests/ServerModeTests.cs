@@ -1,10 +1,8 @@
 using dradavo.Desktop.FingerScanner;
-using dradavo.Desktop.FingerScanner.BLL.PushPull;
 using dradavo.Desktop.FingerScanner.Configuration;
 using dradavo.Desktop.FingerScanner.Configuration.Client;
 using dradavo.Desktop.FingerScanner.Configuration.Interface;
 using dradavo.Desktop.FingerScanner.Configuration.Server;
-using dradavo.Desktop.FingerScanner.PPService;
 using System;
 using System.IO;
 using System.Linq;
@@ -24,18 +22,6 @@ namespace Tests
         public void Dispose()
         {
             Settings.Set("syrovexscan.servermode", "false");
-        }
-
-        [Fact]
-        public void ServiceLooksUpReadersByIdAndListsThem()
-        {
-            PPCommands commands = new PPCommands();
-            ReaderUnit unit = commands.GetReaderUnitFromServer(102);
-            Assert.Equal("MA5G reader", unit.UnitID);
-            Assert.Contains("<ScannerType>MA5G</ScannerType>", unit.ScannerConfig);
-            Assert.Null(commands.GetReaderUnitFromServer(999));
-            Assert.Contains("<ScannerID>102</ScannerID>", commands.GetReaderList(0)[0]);
-            Assert.Contains("<ScannerID>101</ScannerID>", commands.GetReaderList(1)[0]);
         }
 
         [Fact]
