@@ -47,6 +47,8 @@ namespace Tests
             Assert.Equal(60, Config.CacheDuration);
             Settings.Set("branevan.Cache.Duration", "15");
             Assert.Equal(15, Config.CacheDuration);
+            Settings.Set("branevan.ReviewRelatedOrdersPeriod", null);
+            Assert.Equal(2, Config.ReviewRelatedOrdersPeriod);
             Settings.Set("branevan.Password.ExpiryPeriod", "soon");
             Assert.Equal(0, Config.PasswordExpiryPeriod);
         }

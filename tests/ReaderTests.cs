@@ -37,5 +37,23 @@ namespace Tests
                 Settings.Set("EnableMockServices", "true");
             }
         }
+
+        [Fact]
+        public void A4GReaderConnectsOnItsConfiguredPort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                Scanner4G reader = new Scanner4G { currentReader = new ScannerObject { ScannerIDString = "42", ConnectionMethod = "Ethernet", IpAddress = "127.0.0.1", Port = ((IPEndPoint)listener.LocalEndpoint).Port.ToString() } };
+                reader.OpenConnection();
+                Assert.True(reader.currentReader.IsConnectionLive);
+                reader.CloseConnection();
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
     }
 }

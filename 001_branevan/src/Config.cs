@@ -566,11 +566,9 @@ namespace branevan
 			{
 				try
 				{
-					// When the setting is missing, Convert.ToInt16 of null gives 0, not a null
-					// value, so IsNull is never true here and the default of 2 is not reached. A
-					// missing setting yields 0, and a non-numeric or out-of-range value falls to
-					// the catch and also yields 0.
-					System.Data.SqlTypes.SqlInt16 value = (System.Data.SqlTypes.SqlInt16) Convert.ToInt16(ConfigurationManager.AppSettings["branevan.ReviewRelatedOrdersPeriod"]);
+					// A missing setting is a null value and takes the default of 2; a non-numeric
+					// or out-of-range value falls to the catch and yields 0.
+					System.Data.SqlTypes.SqlInt16 value = ConfigurationManager.AppSettings["branevan.ReviewRelatedOrdersPeriod"] == null ? System.Data.SqlTypes.SqlInt16.Null : (System.Data.SqlTypes.SqlInt16) Convert.ToInt16(ConfigurationManager.AppSettings["branevan.ReviewRelatedOrdersPeriod"]);
 					System.Data.SqlTypes.SqlInt16 SqlDefault =  (System.Data.SqlTypes.SqlInt16) (Int16) 2;
 					return (!value.IsNull ? Convert.ToInt16(ConfigurationManager.AppSettings["branevan.ReviewRelatedOrdersPeriod"]) : Convert.ToInt16(SqlDefault.ToString()));
 				}

@@ -4,8 +4,8 @@ using SecureAdminApi;
 namespace dradavo.Desktop.FingerScanner
 {
     /// <summary>
-    /// Sorts template entries by iTemplateId; a zero id on either side makes Compare return -1,
-    /// otherwise 1 when the first id is lower, else 0.
+    /// Sorts template entries by iTemplateId, lowest first; entries with a zero id come before
+    /// all others.
     /// </summary>
     public class AscendingOrder : IComparer<BII_Template_Info_List>
     {
@@ -13,13 +13,10 @@ namespace dradavo.Desktop.FingerScanner
         {
             if (template1.iTemplateId != 0 && template2.iTemplateId != 0)
             {
-                if (template1.iTemplateId < template2.iTemplateId)
-                    return 1;
-                else
-                    return 0;
+                return template1.iTemplateId.CompareTo(template2.iTemplateId);
             }
             else
-                return -1;
+                return (template2.iTemplateId == 0).CompareTo(template1.iTemplateId == 0);
         }
     }
 }

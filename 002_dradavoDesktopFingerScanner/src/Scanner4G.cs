@@ -293,9 +293,7 @@ namespace dradavo.Desktop.FingerScanner
 
                     //move the mismatch template to the disable folder.
                     MoveTemplate mtemplate = new MoveTemplate();
-                    // This passes the whole mismatch list, not just the template that failed to
-                    // push.
-                    mtemplate.ExportToDisabled(mismatchedList, currentReader.ScannerIDString, GetBiodataFormat());
+                    mtemplate.ExportToDisabled(new List<Template> { mmt }, currentReader.ScannerIDString, GetBiodataFormat());
                 }
                 else
                 {

@@ -237,7 +237,6 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
                 }
 
                 //need 2 template indexes to insert into the reader
-                templatesToUpdate.AddRange(userTemplateList);
                 EmployeeRecord empRecord = null;
                 try
                 {
@@ -279,6 +278,7 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
                     Writelog.Log.add_log(string.Format("{0}", exporttemplate.TemplateId), false);
                     tempBasicFPList = this.Getfp(userTemplateList);
                     command.BuildUserRecordList(tempBasicFPList, empRecord, exporttemplate.TemplateId.ToString(), recordSet);
+                    templatesToUpdate.AddRange(userTemplateList);
                     PerformPushPull.IsReaderTemplateNeedUpdateWms = true;
                     ++count;
                     Extensions.UpdateUI(count, false);
@@ -532,7 +532,7 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
 
         tempBasicFPList = Getfp(templateList);
 
-        if (tempBasicFPList.FpList.Count == 0)
+        if (tempBasicFPList.FpList.Count < 2)
         {
             Writelog.Log.add_log(string.Format("Error de-serialize template {0} ", selectedTemplate.TemplateId));
             return false;

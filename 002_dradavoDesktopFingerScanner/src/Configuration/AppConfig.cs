@@ -812,14 +812,12 @@ namespace dradavo.Desktop.FingerScanner.Configuration
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
         public string lcdVersion;
 
-        /// <summary>
-        /// Only mask is appended, so the returned text never includes majorVersion or minorVersion
-        /// despite the method name.
-        /// </summary>
         public string GetFullVersion()
         {
             StringBuilder sb = new StringBuilder(60);
             sb.Append(mask);
+            sb.Append(majorVersion);
+            sb.Append(minorVersion);
 
             return sb.ToString();
         }

@@ -55,7 +55,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             switch (connections.communicationType)
             {
                 case Communication_Type_Enum.Ethernet:
-                    m_hUnit = BII_Open_TCPIP_Unit_MT(connections.ipAddress, TCPIP_PORT, TCPIP_TIMEOUT, ref retCode);
+                    m_hUnit = BII_Open_TCPIP_Unit_MT(connections.ipAddress, string.IsNullOrEmpty(scanner.Port) ? TCPIP_PORT : Convert.ToUInt16(scanner.Port), TCPIP_TIMEOUT, ref retCode);
                     // Negative return codes from the native calls mean failure. The handle may
                     // already be set at this point, and CloseConnection still releases it.
                     if (retCode < 0)

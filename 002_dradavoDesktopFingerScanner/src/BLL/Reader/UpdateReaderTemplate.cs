@@ -61,8 +61,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Reader
 
         /// <summary>
         /// Erases templates one at a time so that one failure does not stop the rest. The result is
-        /// false if any single erase failed, but an exception is only logged and can still leave
-        /// the result true.
+        /// false if any single erase failed or an exception was thrown.
         /// </summary>
         public bool RemoveFromReader(List<UserTemplate> list)
         {
@@ -98,6 +97,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Reader
             catch (Exception ex)
             {
                 Writelog.Log.add_log(ex.ToString());
+                finalResult = false;
             }
             finally
             {

@@ -345,10 +345,10 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                     {
                         Record record = recordIterator.Next();
 
-                        Record newrec = record;
+                        Record newrec = new Record(record.GetRecordId());
+                        foreach (string field in new[] { "first_name", "name", "user_role", "user_rule" })
+                            newrec.SetUserDataField(field, record.GetUserDataField(field).ToArray());
 
-                        // newrec and record are the same object, so each bio item is appended
-                        // again to the record it came from.
                         for (uint j = 0; j < record.GetBioDataListSize(); ++j)
                         {
                             BioData bioData = record.GetBioData(j);

@@ -51,7 +51,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
             // type and is handled here as Ethernet.
             if (commOptions.communicationType == Communication_Type_Enum.Ethernet)
             {
-                scanner.Terminal4GComms = BII_Open_TCPIP_Unit_MT(commOptions.ipAddress, TCPIP_PORT, TCPIP_TIMEOUT, ref errorCode);
+                scanner.Terminal4GComms = BII_Open_TCPIP_Unit_MT(commOptions.ipAddress, string.IsNullOrEmpty(scanner.Port) ? TCPIP_PORT : Convert.ToUInt16(scanner.Port), TCPIP_TIMEOUT, ref errorCode);
 
                 if (errorCode < 0)
                 {
@@ -320,9 +320,9 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                     template.FingerIndex = item.iIndex;
                     template.BioDataType = BioType.FingerPrintTemplate;
                     template.UserAccessLevel = level;
-                    // GetLevels only maps 0 and 1; any other admin level from the device throws
-                    // KeyNotFoundException here.
-                    template.UserAccessString = GetLevels()[level];
+                    // GetLevels only maps 0 and 1; any other admin level is shown as its number.
+                    string levelText;
+                    template.UserAccessString = GetLevels().TryGetValue(level, out levelText) ? levelText : level.ToString();
                     list.Add(template);
                 }
             }
@@ -529,9 +529,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
             {
                 throw new Exception(GetErrorMessage(retCode));
             }
-            // The mode type and value read from the device are discarded; only the return code
-            // goes back to the caller.
-            return retCode;
+            return retValue;
         }
 
         public int SetReaderTimeDate(DateTime dateTime)

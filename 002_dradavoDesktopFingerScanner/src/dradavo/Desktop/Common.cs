@@ -28,9 +28,8 @@ namespace dradavo.Desktop
                 {
                     // See if specified add element is present and if so update its value attribute
                     XmlElement addElem = null;
-                    // "//add" searches the whole document, not just this section, so an add
-                    // element with the same key elsewhere is updated first.
-                    foreach (XmlNode node in settingsNode.SelectNodes("//add"))
+                    // Only the add elements of this section are searched.
+                    foreach (XmlNode node in settingsNode.SelectNodes("add"))
                     {
                         XmlElement element = node as XmlElement;
                         // A null key is compared as an empty string, matching elements whose key
