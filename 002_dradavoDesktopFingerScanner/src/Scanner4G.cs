@@ -175,7 +175,7 @@ namespace dradavo.Desktop.FingerScanner
         /// </summary>
         public override void StoreExportTemplateToReader(StoreTemplateLists data)
         {
-            List<Template> excludedlist = new List<Template>();
+            List<Template> mismatchedList = new List<Template>();
 
             Log.add_log(string.Format("Store templates on the reader from export folder."));
             int templateCount = 0;
@@ -209,7 +209,7 @@ namespace dradavo.Desktop.FingerScanner
                         if (iResult == -28)
                         {
                             Log.add_log(string.Format("Template{0}_{1} mismatched. Admin level different.", exporttemplate.TemplateId, exporttemplate.FingerIndex));
-                            excludedlist.Add(exporttemplate);
+                            mismatchedList.Add(exporttemplate);
                         }
                         else
                         {
@@ -227,7 +227,7 @@ namespace dradavo.Desktop.FingerScanner
             }
 
             Log.add_log(string.Format("{0} templates in export folder. Store {1} templates to reader.", data.ExportFolderList.Count, templateCount));
-            StoreMismatchTemplateToReader(data.ReaderTemplateList, excludedlist, this.command);
+            StoreMismatchTemplateToReader(data.ReaderTemplateList, mismatchedList, this.command);
         }
 
         /// <summary>

@@ -219,7 +219,7 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
             {
                 // This searches the original list, not the de-duplicated one, so that every finger
                 // file for the user is included.
-                List<Template> userTemplateList = data.ExportFolderList.FindAll(eachTempalte => eachTempalte.TemplateId == exporttemplate.TemplateId);
+                List<Template> userTemplateList = data.ExportFolderList.FindAll(eachTemplate => eachTemplate.TemplateId == exporttemplate.TemplateId);
 
                 // A user needs at least two finger templates to be inserted. With zero or one
                 // finger, the files are moved to the failed folder and the user is skipped.
@@ -227,9 +227,9 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
                 {
                     //Single finger print in fingerscan folder
                     Writelog.Log.add_log("Finger print missing");
-                    foreach (Template missingFp in userTemplateList)
+                    foreach (Template fingerTemplate in userTemplateList)
                     {
-                        Writelog.Log.add_log(string.Format("available template {0}_{1}.", missingFp.TemplateId, missingFp.FingerIndex));
+                        Writelog.Log.add_log(string.Format("available template {0}_{1}.", fingerTemplate.TemplateId, fingerTemplate.FingerIndex));
                     }
                     MoveTemplate movetemplate = new MoveTemplate();
                     movetemplate.ExportToFailed(userTemplateList, this.currentReader.ScannerIDString, this.GetBiodataFormat());
@@ -447,10 +447,10 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
                 // Record ids are built from template ids as decimal strings, so they convert back
                 // to the numeric id here.
                 uint templateId = Convert.ToUInt32(record.GetRecordId());
-                List<Template> exportFolderList = exportList.FindAll(eachTempalte => eachTempalte.TemplateId == templateId);
-                foreach (Template missingFp in exportFolderList)
+                List<Template> exportFolderList = exportList.FindAll(eachTemplate => eachTemplate.TemplateId == templateId);
+                foreach (Template fingerTemplate in exportFolderList)
                 {
-                    var fileName = string.Format("{0}_{1}{2}", missingFp.TemplateId, missingFp.FingerIndex, this.GetBiodataFormat());
+                    var fileName = string.Format("{0}_{1}{2}", fingerTemplate.TemplateId, fingerTemplate.FingerIndex, this.GetBiodataFormat());
                     string pathFrom = Paths.Export(this.currentReader.ScannerIDString) + fileName;
                     string pathTo = Paths.Reader(this.currentReader.ScannerIDString) + fileName;
                     File.Copy(pathFrom, pathTo, true);
@@ -473,12 +473,12 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
         BasicFPList basicFPList = new BasicFPList();
         try
         {
-            foreach (Template missingFp in templateIndexList)
+            foreach (Template fingerTemplate in templateIndexList)
             {
-                string path = string.Format("{0}\\{1}_{2}{3}", Paths.Export(this.currentReader.ScannerIDString), missingFp.TemplateId, missingFp.FingerIndex, this.GetBiodataFormat());
+                string path = string.Format("{0}\\{1}_{2}{3}", Paths.Export(this.currentReader.ScannerIDString), fingerTemplate.TemplateId, fingerTemplate.FingerIndex, this.GetBiodataFormat());
                 if (!File.Exists(path))
                 {
-                    path = string.Format("{0}\\{1}_{2}{3}", Paths.Failed(this.currentReader.ScannerIDString), missingFp.TemplateId, missingFp.FingerIndex, this.GetBiodataFormat());
+                    path = string.Format("{0}\\{1}_{2}{3}", Paths.Failed(this.currentReader.ScannerIDString), fingerTemplate.TemplateId, fingerTemplate.FingerIndex, this.GetBiodataFormat());
                 }
                 BasicFP fpData = new BasicFP();
                 var fileBytes = path.ConvertFromTem();

@@ -313,14 +313,14 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         /// The service methods below all follow the same pattern: on failure they Abort the client
         /// and rethrow the failure text, and on success they Close it.
         /// </summary>
-        protected PushTemplateStatusRecord PushNewTemplateToDB(uint TemplateIid, int FingerIndex, BioType biotype,
+        protected PushTemplateStatusRecord PushNewTemplateToDB(uint templateId, int FingerIndex, BioType biotype,
             int scannerId, string fileLocation)
         {
             byte[] templateData = null;
             templateData = fileLocation.ConvertFromTem();
             Template template = new Template()
             {
-                TemplateId = TemplateIid,
+                TemplateId = templateId,
                 FingerIndex = FingerIndex,
                 BioDataType = biotype
             };

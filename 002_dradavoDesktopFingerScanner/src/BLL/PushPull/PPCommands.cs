@@ -18,7 +18,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         /// <summary>
         /// Push new template to DB
         /// </summary>
-        public PushTemplateStatusRecord PushNewTemplateToDB(uint TemplateIid,
+        public PushTemplateStatusRecord PushNewTemplateToDB(uint templateId,
             int FingerIndex, BioType biotype, int scannerId, string fileLocation)
         {
             // ConvertFromTem reads the template file at fileLocation into the raw bytes sent to
@@ -29,13 +29,13 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             // The bio data travels as a separate argument, not inside the Template object.
             PPService.Template template = new PPService.Template()
             {
-                TemplateId = TemplateIid,
+                TemplateId = templateId,
                 FingerIndex = FingerIndex,
                 BioDataType = biotype
             };
 
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             PushTemplateStatusRecord status = null;
             try
             {
@@ -43,7 +43,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                 // a failed call from a completed one.
                 status = PushPullMain.PushPullWebservice.GetClient().PushTemplateToDatabase(template,
                     bdata, scannerId);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -55,7 +55,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                 // is rethrown as a plain Exception built from its full text. Callers therefore see
                 // only the Exception type, not the WCF fault type, but the message keeps the inner
                 // type, message and stack trace.
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -79,14 +79,14 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public bool UpdateLastSyncDate(int scannerId, PPService.Template lastTemplate)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             bool result = false;
             try
             {
                 // The server records the last sync against this reader using the given template.
                 result = PushPullMain.PushPullWebservice.GetClient().
                 UpdateReaderLastSyncDate(scannerId, lastTemplate);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -94,7 +94,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -116,14 +116,14 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public bool UpdateReaderTotalTemplatesOnServer(int scannerId, int templateTotal)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             bool result = false;
             try
             {
                 // The total is sent as given. No check is made here against the reader's actual
                 // count.
                 result = PushPullMain.PushPullWebservice.GetClient().UpdateReaderTemplateTotal(scannerId, templateTotal);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -131,7 +131,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -150,13 +150,13 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public bool UpdateDsVersionOnServer(int scannerId, string version)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             bool result = false;
             try
             {
                 // The version string is passed unchanged to the server.
                 result = PushPullMain.PushPullWebservice.GetClient().SetDsVersion(scannerId, version);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -164,7 +164,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -184,7 +184,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             PPService.PushPullSyncSettings setting, ref bool isClearExisting, BioType bioType)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             List<PPService.Template> result = null;
             try
             {
@@ -193,7 +193,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                 // passed in.
                 result = PushPullMain.PushPullWebservice.GetClient().
                     GetAllTemplatesWithBiotype(scannerId, setting, ref isClearExisting, bioType);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -201,7 +201,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -223,7 +223,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             PPService.PushPullSyncSettings setting, ref bool isClearExisting, BioType bioType)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             List<int> result = null;
             try
             {
@@ -233,7 +233,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                 result = PushPullMain.PushPullWebservice.
                     GetClient().
                     GetTemplateIDs(scannerId, setting, ref isClearExisting, bioType);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -241,7 +241,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -260,14 +260,14 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public List<PPService.Template> GetTemplateBioDatas(List<int> Ids)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             List<PPService.Template> result = null;
             try
             {
                 // The id list is sent as one request, so a large list means one large message.
                 result = PushPullMain.PushPullWebservice.GetClient().
                     GetTemplatesBioData(Ids);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -275,7 +275,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -294,7 +294,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public List<string> GetReaderList(int order)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             List<string> result = null;
             try
             {
@@ -302,7 +302,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                 result = PushPullMain.PushPullWebservice.
                     GetClient().
                     GetReaderList(order);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -310,7 +310,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -329,7 +329,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public byte[] GetSingleTemplateFromServer(uint templateId, int fingerIndex, BioType bioType, int readerId)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             byte[] result = null;
             try
             {
@@ -338,7 +338,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                 result = PushPullMain.PushPullWebservice.
                     GetClient().
                     GetTemplateByReaderId(templateId.ToString(), fingerIndex, bioType, readerId);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -346,7 +346,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -366,7 +366,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public List<PPService.Template> GetDisableContactListFromServer(int readerId, BioType bioType)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             List<PPService.Template> lstDisableDecisions = null;
             try
             {
@@ -374,7 +374,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                 // type.
                 lstDisableDecisions = PushPullMain.PushPullWebservice.GetClient()
                     .GetTemplatesToRemoveFromReaderWithBiotype(readerId, bioType);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -382,7 +382,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -401,7 +401,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public PPService.ReaderUnit GetReaderUnitFromServer(int scannerId)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             PPService.ReaderUnit result = null;
             try
             {
@@ -409,7 +409,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                 result = PushPullMain.PushPullWebservice.
                     GetClient().
                     GetReaderUnit(scannerId);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -417,7 +417,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -436,13 +436,13 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public DateTime? GetReaderLastconfigdate(int scannerId)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             DateTime? result = null;
             try
             {
                 // Null means the server returned no date; a failed call throws instead.
                 result = PushPullMain.PushPullWebservice.GetClient().GetLastconfigDateReader(scannerId);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -450,7 +450,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -469,13 +469,13 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public void UpdateLastConfigdate(int scannerId)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             try
             {
                 // The server stamps the date itself. No date is sent from this client.
                 PushPullMain.PushPullWebservice.GetClient().
                     UpdateLastConfigdateReader(scannerId);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -483,7 +483,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -502,14 +502,14 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             string logSyncStatus, int scannerId)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             try
             {
                 // The two flags tell the server which sync dates to record, and the status text
                 // goes with them.
                 PushPullMain.PushPullWebservice.GetClient().UpdateReader(isLogSyncDate,
                     isLogSyncSuccessDate, logSyncStatus, scannerId);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -517,7 +517,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -536,7 +536,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public string ValidateDonseedid(int reader, string donseedid)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             string donseedIdValidation = string.Empty;
             try
             {
@@ -544,7 +544,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                 // is only the starting value, because a failed call throws.
                 donseedIdValidation = PushPullMain.PushPullWebservice.GetClient().
                 CrossCheck_Reader_Org_Donseedid(reader, donseedid);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -552,7 +552,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -571,7 +571,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public PPService.EmployeeRecord GetEmpRecordFromServer(string templateid)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             PPService.EmployeeRecord result = null;
             try
             {
@@ -579,7 +579,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                 // GetSingleTemplateFromServer uses.
                 result = PushPullMain.PushPullWebservice.GetClient().
                  GetEmployeeRecord(templateid);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -587,7 +587,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -606,7 +606,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public DateTime GetUtcDateTimeStamp(bool isSyncDatetimeLocal)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             DateTime dTimestamp = DateTime.MinValue;
             // When local sync time is configured, the local clock is used and the server is never
             // contacted. DateTime.Now is local time, not UTC, so the two branches return values of
@@ -620,7 +620,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             {
                 // In every other case the timestamp comes from the server's clock.
                 dTimestamp = PushPullMain.PushPullWebservice.GetClient().GetUtcDateTime();
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -628,7 +628,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)
@@ -647,7 +647,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
         public int SetReaderTemplatesArchiveUpdate(List<PPService.Template> listDiff, int readerId, BioType bioType)
         {
             Exception exception = null;
-            bool x = false;
+            bool functionSucceed = false;
             int rowsAffected = 0;
             try
             {
@@ -655,7 +655,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                 // reader and bio type.
                 rowsAffected = PushPullMain.PushPullWebservice.GetClient().
                     ArchiveTemplateListFromReaderWithBiotype(listDiff, readerId, bioType);
-                x = true;
+                functionSucceed = true;
             }
             catch (Exception ex)
             {
@@ -663,7 +663,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             }
             finally
             {
-                if (!x)
+                if (!functionSucceed)
                 {
                     PushPullMain.PushPullWebservice.GetClient().Abort();
                     if (exception != null)

@@ -433,7 +433,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
             StringVector splitRemovalList = new StringVector();
 
             int itemcount = 0;
-            int totalretrieved = 0;
+            int totalRemoved = 0;
             StatusSet status = null; 
 
             //If batch size is 0, then remove in one go
@@ -457,9 +457,9 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                         {
                             retcode = 1;
                             splitRemovalList.Clear();
-                            totalretrieved = totalretrieved + itemcount;
+                            totalRemoved = totalRemoved + itemcount;
                             itemcount = 0;
-                            Log.add_log(string.Format("{0} removed", totalretrieved));
+                            Log.add_log(string.Format("{0} removed", totalRemoved));
                             
 
                         }
@@ -487,11 +487,11 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                     {
                         retcode = -1;
                     }
-                    totalretrieved = totalretrieved + itemcount;
+                    totalRemoved = totalRemoved + itemcount;
 
                 }
 
-                Log.add_log(string.Format("Total records {0} saved to device", totalretrieved));
+                Log.add_log(string.Format("Total records {0} saved to device", totalRemoved));
 
             }
 
@@ -529,18 +529,18 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
             if (record != null)
             {
                 uint tmpid= Convert.ToUInt32(record.GetRecordId());
-                UserTemplate logo = new UserTemplate();
+                UserTemplate userTemplate = new UserTemplate();
 
                 ByteVector roleBuffer = record.GetUserDataField("user_role");
                 int converteduserright = (int)ConvertUserRights(roleBuffer);
-                logo.TemplateId = tmpid;
-                logo.FingerIndex = -1;
-                logo.BioDataType = PPService.BioType.MaSigmaFPTemplate;
-                logo.UserAccessLevel = converteduserright;
+                userTemplate.TemplateId = tmpid;
+                userTemplate.FingerIndex = -1;
+                userTemplate.BioDataType = PPService.BioType.MaSigmaFPTemplate;
+                userTemplate.UserAccessLevel = converteduserright;
                 // The level value indexes straight into SigmaAccessLevels, so a role value outside
                 // that table throws.
-                logo.UserAccessString = SigmaAccessLevels.Get()[converteduserright];
-                templates.Add(logo);
+                userTemplate.UserAccessString = SigmaAccessLevels.Get()[converteduserright];
+                templates.Add(userTemplate);
 
             }
             return templates;
@@ -604,7 +604,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                                 }
 
 
-                                int idname = (int) bioData.GetIdentifier();
+                                int fingerIndex = (int) bioData.GetIdentifier();
                                 anEnrollTemplate.FingerIndex = bioData.GetIdentifier();
 
                                 anEnrollTemplate.TemplateBuffer = bioData.GetData().ToArray();
@@ -620,14 +620,14 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                                 
                                 if (!ReferenceEquals(templateData, null))
                                 {
-                                    filename = path + record.GetRecordId() + "_" + idname+ filetype;
+                                    filename = path + record.GetRecordId() + "_" + fingerIndex+ filetype;
 
 
                                     templateData.SaveTemplateToDisk(filename);
 
                                     // Finger indexes are prepended, so the log lists them in
                                     // reverse order with a trailing comma, for example "2,1,".
-                                    fingers = idname.ToString() + "," + fingers;
+                                    fingers = fingerIndex.ToString() + "," + fingers;
                                 }
                                 else
                                 {
@@ -696,10 +696,10 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
         {
             try
             {
-                ParameterSet parameterSet1 = new ParameterSet();
-                scanner.ConfigProxy5G.RetrieveAllRegistryKeys(parameterSet1);
+                ParameterSet parameterSet = new ParameterSet();
+                scanner.ConfigProxy5G.RetrieveAllRegistryKeys(parameterSet);
 
-                return Convert.ToInt32(parameterSet1.GetParameter(config));
+                return Convert.ToInt32(parameterSet.GetParameter(config));
             }
             catch (Exception ex)
             {
@@ -711,10 +711,10 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
         public int SetReaderConfig(string key, string value)
         {
             //Update the generic options in system
-            ParameterSet parameterSet1 = new ParameterSet();
+            ParameterSet parameterSet = new ParameterSet();
             Parameter aParameter = new Parameter(key, value);
-            parameterSet1.Add(aParameter);
-            StatusSet status = scanner.ConfigProxy5G.SendParameterSet(parameterSet1);
+            parameterSet.Add(aParameter);
+            StatusSet status = scanner.ConfigProxy5G.SendParameterSet(parameterSet);
             if (status.GetGlobalStatus() == StatusValue.ST_OK)
             {
                 return 1;

@@ -213,15 +213,15 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
             // Round count is the ceiling of numberOfTemplates / batch, e.g. 250 templates with
             // batch 100 gives 2 full rounds plus 1 for the remaining 50, so 3. batch is nonzero
             // here because the caller only comes this way when AppConfig.AddUsers4GBatch != 0.
-            int totalRoutes = numberOfTemplates / batch;
-            int modRouter = numberOfTemplates % batch;
+            int totalRounds = numberOfTemplates / batch;
+            int remainder = numberOfTemplates % batch;
 
-            if (modRouter > 0)
+            if (remainder > 0)
             {
-                totalRoutes++;
+                totalRounds++;
             }
 
-            for (int i = 1; i <= totalRoutes; i++)
+            for (int i = 1; i <= totalRounds; i++)
             {
                 int start = (i - 1) * batch;
 

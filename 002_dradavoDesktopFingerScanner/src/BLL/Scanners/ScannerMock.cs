@@ -188,8 +188,8 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
             {
                 List<string> filesToRemove = new List<string>();
                 Log.add_log(string.Format("Remove {0} templates", templateToRemoveList.Count));
-                // Returns after logging when there is nothing to remove, so RemReadTem always gets
-                // at least one file.
+                // Returns after logging when there is nothing to remove, so RemoveTemplateFromReader
+                // always gets at least one file.
                 if (templateToRemoveList.Count == 0) return;
                 foreach (Template item in templateToRemoveList)
                 {
@@ -199,7 +199,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                     Log.add_log(string.Format("{0}", item.TemplateId.ToString()));
                 }
                 int result = -1;
-                result = RemReadTem(filesToRemove);
+                result = RemoveTemplateFromReader(filesToRemove);
                 // Only on success are entries dropped from readerList, by id, so every finger of a
                 // removed id leaves the list, not just the finger named.
                 if (result == 1)
@@ -218,7 +218,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
         /// Deletes the files in batches of AppConfig.RemoveUsersSigmaBatch, or all at once when it
         /// is 0; returns 1 on success and -1 on failure.
         /// </summary>
-        private int RemReadTem(List<string> userList)
+        private int RemoveTemplateFromReader(List<string> userList)
         {
             int result = -1;
             List<string> removeList = new List<string>();

@@ -36,9 +36,9 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull.PushPullMain
             {
                 // Reader templates are read before clearing, so the clear acts on the list just
                 // fetched.
-                PerformPushPull push1N = new PerformPushPull(ScannerActions);
-                push1N.GetReaderTemplates();
-                push1N.ClearAllExistingTemplates(true);
+                PerformPushPull pushPull = new PerformPushPull(ScannerActions);
+                pushPull.GetReaderTemplates();
+                pushPull.ClearAllExistingTemplates(true);
                 MessageBox.Show("Clear from reader and export folder is complete");
             }
             catch (System.Exception ex)
