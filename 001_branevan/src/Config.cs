@@ -222,10 +222,8 @@ namespace branevan
 			{
 				CultureInfo ci = new CultureInfo(CultureID);
 				TextInfo ti = ci.TextInfo;
-				string tst0 = ti.ToString();
-				Console.WriteLine(tst0);
-				string tst1 = ci.NativeName;
-				Console.WriteLine(tst1);
+				Console.WriteLine(ti.ToString());
+				Console.WriteLine(ci.NativeName);
 				// A pattern holding a single "M" gets it doubled so months print with two digits.
 				// For example, "M/d/yyyy" becomes "MM/d/yyyy" and then "MM/dd/yyyy" after the day
 				// step below. A pattern that already has "MM" is left alone.

@@ -177,7 +177,7 @@ namespace dradavo.Desktop.FingerScanner
         {
             List<Template> mismatchedList = new List<Template>();
 
-            Log.add_log(string.Format("Store templates on the reader from export folder."));
+            Log.add_log("Store templates on the reader from export folder.");
             int templateCount = 0;
 
             //store all the templates from the export folder to the reader.
@@ -489,10 +489,9 @@ namespace dradavo.Desktop.FingerScanner
 
         public override void SetDevicePassword()
         {
-            int result = -1;
             try
             {
-                result = this.command.SetDevicePassword(this.currentReader.AdminPin);
+                this.command.SetDevicePassword(this.currentReader.AdminPin);
             }
             catch (Exception ex)
             {

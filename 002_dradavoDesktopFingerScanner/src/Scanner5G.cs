@@ -147,8 +147,7 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
                 Writelog.Log.add_log(string.Format("{0}", templateIndex.TemplateId.ToString()));
             }
 
-            int status = -1;
-            status = this.command.RemoveTemplateFromReader(templateIndexListString);
+            int status = this.command.RemoveTemplateFromReader(templateIndexListString);
 
             if (status == 1)
             {
@@ -240,7 +239,6 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
                 EmployeeRecord empRecord = null;
                 try
                 {
-                    empRecord = null;
                     // When the server templates carry names, the name is taken from that list and
                     // no server call is made. A template id with no match leaves empRecord null,
                     // and the user is skipped.
@@ -480,9 +478,8 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
                 {
                     path = string.Format("{0}\\{1}_{2}{3}", Paths.Failed(this.currentReader.ScannerIDString), fingerTemplate.TemplateId, fingerTemplate.FingerIndex, this.GetBiodataFormat());
                 }
-                BasicFP fpData = new BasicFP();
                 var fileBytes = path.ConvertFromTem();
-                fpData = HelperFunc.DeserializeFromBinary<BasicFP>(fileBytes);
+                BasicFP fpData = HelperFunc.DeserializeFromBinary<BasicFP>(fileBytes);
                 basicFPList.FpList.Add(fpData);
             }
         }
@@ -528,9 +525,7 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
         Writelog.Log.add_log(string.Format("Employee {0} {1} record retrieved.", empRecord.FirstName, empRecord.LastName));
         Writelog.Log.add_log(string.Format("Updating user {0}", selectedTemplate.TemplateId));
 
-        BasicFPList tempBasicFPList = null;
-
-        tempBasicFPList = Getfp(templateList);
+        BasicFPList tempBasicFPList = Getfp(templateList);
 
         if (tempBasicFPList.FpList.Count < 2)
         {
@@ -540,7 +535,7 @@ public class Scanner5G : dradavo.Desktop.FingerScanner.BLL.Abstract.Scanner
 
 
         //Set the new rights for the user record
-        tempBasicFPList.FpList[0].UserRole = (UserRights)(newRights);
+        tempBasicFPList.FpList[0].UserRole = (UserRights)newRights;
         tempBasicFPList.FpList[1].UserRole = (UserRights)newRights;
 
 

@@ -102,7 +102,6 @@ namespace dradavo.Desktop.FingerScanner
         {
             // The lookup is by the displayed text, which Load filled from the same dictionary
             // keys.
-            selectedScanner = null;
             selectedScanner = ScannerDictionary.Get()[combo.Text];
         }
 
@@ -241,9 +240,7 @@ namespace dradavo.Desktop.FingerScanner
         {
             // Clears first so values from an earlier reader never remain beside a new lookup.
             ClearControls();
-            ReaderUnit ru = null;
-
-            ru = GetReaderData();
+            ReaderUnit ru = GetReaderData();
             SetReaderData(ru);
 
             // The ping panel is usable only after a record was found.

@@ -220,7 +220,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration
             {
                 if (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.ServiceInterval] == null)
                 {
-                    return Convert.ToDouble (0);
+                    return 0;
                 }
                 else
                     return Convert.ToDouble(System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.ServiceInterval]);               
@@ -238,7 +238,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration
                 // A missing key gives 0; an empty or non-numeric value throws a FormatException.
                 if (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.StartInterval] == null)
                 {
-                    return Convert.ToInt32(0);
+                    return 0;
                 }
                 else
                     return Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.StartInterval]);
@@ -265,7 +265,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration
                 // stored value above Int32.MaxValue throws even though the property is long.
                 if (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.MinDiskspaceForLog] == null)
                 {
-                    return Convert.ToInt32(100);
+                    return 100;
                 }
                 else
                     return Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.MinDiskspaceForLog]);
@@ -284,7 +284,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration
                 // defaulting.
                 if (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.RemoveSuccessFolderLog] == null)
                 {
-                    return Convert.ToInt32(60);
+                    return 60;
                 }
                 else
                     return Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.RemoveSuccessFolderLog]);
@@ -304,7 +304,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration
                 // holds for the other batch properties below.
                 if (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.AddUsersInBatchSigma5G] == null)
                 {
-                    return Convert.ToInt32(0);
+                    return 0;
                 }
                 else
                     return Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.AddUsersInBatchSigma5G]);
@@ -317,7 +317,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration
             {
                 if (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.AddUsersInBatch4GClock] == null)
                 {
-                    return Convert.ToInt32(0);
+                    return 0;
                 }
                 else
                     return Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.AddUsersInBatch4GClock]);
@@ -329,7 +329,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration
             {
                 if (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.TemplatesBatch] == null)
                 {
-                    return Convert.ToInt32(0);
+                    return 0;
                 }
                 else
                     return Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.TemplatesBatch]);
@@ -342,7 +342,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration
             {
                 if (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.ServerBatchSize] == null)
                 {
-                    return Convert.ToInt32(0);
+                    return 0;
                 }
                 else
                     return Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.ServerBatchSize]);
@@ -355,7 +355,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration
             {
                 if (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.RemoveUsersInBatchSigma5GClock] == null)
                 {
-                    return Convert.ToInt32(0);
+                    return 0;
                 }
                 else
                     return Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.RemoveUsersInBatchSigma5GClock]);
@@ -369,7 +369,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration
                 // Defaults to 60 when absent, matching the Success folder retention.
                 if (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.RemoveDailyLog] == null)
                 {
-                   return Convert.ToInt32(60);
+                   return 60;
                 }
                 else
                     return Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.RemoveDailyLog]);
@@ -409,7 +409,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration
                 // Defaults to 300 lines when the key is absent.
                 if (System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.DisplayTotalLogLines] == null)
                 {
-                    return Convert.ToInt32(300);
+                    return 300;
                 }
                 else
                     return Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings[AppconfigKeys.DisplayTotalLogLines]);

@@ -20,7 +20,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration{
         {  
             // Convert.ToInt32 rounds doubles to even and throws on non-numeric strings or values
             // outside the int range.
-            int newValue = Convert.ToInt32((object)value);  
+            int newValue = Convert.ToInt32(value);  
             System.Configuration.Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);  
             config.AppSettings.Settings[key].Value = newValue.ToString();  
             config.Save(ConfigurationSaveMode.Modified);  

@@ -24,8 +24,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
             // ConvertFromTem reads the template file at fileLocation into the raw bytes sent to
             // the server. The template record itself carries only the id, finger index and bio
             // type.
-            byte[] bdata = null;
-            bdata = fileLocation.ConvertFromTem();
+            byte[] bdata = fileLocation.ConvertFromTem();
             // The bio data travels as a separate argument, not inside the Template object.
             PPService.Template template = new PPService.Template()
             {
@@ -425,7 +424,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.PushPull
                         throw new Exception(exception.ToString());
                     }
                 }
-                PushPullMain.PushPullWebservice.GetClient().Close(); ;
+                PushPullMain.PushPullWebservice.GetClient().Close();
             }
             return result;
         }

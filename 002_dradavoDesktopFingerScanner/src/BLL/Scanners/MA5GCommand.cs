@@ -588,8 +588,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                         for (uint j = 0; j < record.GetBioDataListSize(); ++j)
                         {
                             BasicFP anEnrollTemplate = new BasicFP();
-                            BioData bioData = null;
-                            bioData = record.GetBioData(j);
+                            BioData bioData = record.GetBioData(j);
                             if (!ReferenceEquals(bioData, null))
                             {
                                 try
@@ -604,7 +603,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                                 }
 
 
-                                int fingerIndex = (int) bioData.GetIdentifier();
+                                int fingerIndex = bioData.GetIdentifier();
                                 anEnrollTemplate.FingerIndex = bioData.GetIdentifier();
 
                                 anEnrollTemplate.TemplateBuffer = bioData.GetData().ToArray();
@@ -613,8 +612,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
 
                                 anEnrollTemplate.TemplateFormat = (int) bioData.GetFormat();
 
-                                byte[] templateData ;
-                                templateData = HelperFunc.SerializeToBinary(anEnrollTemplate);
+                                byte[] templateData = HelperFunc.SerializeToBinary(anEnrollTemplate);
 
 
                                 
@@ -739,7 +737,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
 
             DateTimeSettings aSetting = new DateTimeSettings();
             // 20160104T161400 - YYYYMMDDThhmmss
-            string newDateTime = dateTime.ToString("yyyyMMddTHHmmss"); ;
+            string newDateTime = dateTime.ToString("yyyyMMddTHHmmss");
             aSetting.SetDateTime(newDateTime);
             scanner.ConfigProxy5G.UpdateLocalDateTimeSettings(aSetting);
             

@@ -250,7 +250,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                         break;
                     }
 
-                    uint templateId = (uint)item.iTemplateId;
+                    uint templateId = item.iTemplateId;
                     if (templateId.IsExclude())
                     {
                         // Excluded ids still advance count, since count tracks entries read, not
@@ -332,7 +332,6 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
         public byte[] RetrieveTemplateFromReader(uint id, int index)
         {
             BII_Template template = new BII_Template();
-            byte[] bTemplate = null;
             int ret_code = BII_Get_Template_MT(scanner.Terminal4GComms, id, index, ref template);
             // Only 1 counts as success here, unlike the other calls in this class, which reject
             // only negative codes.
@@ -341,7 +340,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                 throw new Exception("Error Occured: Template=" + id.ToString() + " index=" + index.ToString() + " cannot be retrieved from the device.");
             }
 
-            bTemplate = template.GetBytes();
+            byte[] bTemplate = template.GetBytes();
             // The raw struct has a fixed size; TrimTemplateSize cuts it down before the bytes are
             // stored or sent.
             bTemplate = bTemplate.TrimTemplateSize();
@@ -376,8 +375,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
 
         public void EraseLog()
         {
-            int ret_code = -1;
-            ret_code = BII_Erase_Transaction_Log_MT(scanner.Terminal4GComms, 1, 0);
+            int ret_code = BII_Erase_Transaction_Log_MT(scanner.Terminal4GComms, 1, 0);
 
             if (ret_code < 0)
             {

@@ -82,11 +82,9 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
             foreach (Template item in newTemplates)
             {
                 string log = null;
-                byte[] b = null;
-
                 BasicFP bfp = new BasicFP();
                 // The file holds a serialized empty BasicFP, not real biometric data.
-                b = HelperFunc.SerializeToBinary(bfp);
+                byte[] b = HelperFunc.SerializeToBinary(bfp);
                 if (b != null)
                 {
                     // File name is the folder path followed by id_finger plus extension, e.g.
@@ -198,8 +196,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
                     filesToRemove.Add(fileName);
                     Log.add_log(string.Format("{0}", item.TemplateId.ToString()));
                 }
-                int result = -1;
-                result = RemoveTemplateFromReader(filesToRemove);
+                int result = RemoveTemplateFromReader(filesToRemove);
                 // Only on success are entries dropped from readerList, by id, so every finger of a
                 // removed id leaves the list, not just the finger named.
                 if (result == 1)
@@ -229,8 +226,7 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
             // success.
             if (AppConfig.RemoveUsersSigmaBatch == 0)
             {
-                NewStatusSet x = new NewStatusSet();
-                sSet = x;
+                sSet = new NewStatusSet();
 
                 ClearReader(0, userList);
                 result = 1;
@@ -287,7 +283,6 @@ namespace dradavo.Desktop.FingerScanner.BLL.Scanners
 
             // sSet is set on every path that reaches here, since the caller never passes an empty
             // list.
-            StatusValue resultAdd = sSet.GetGlobalStatus();
             Log.add_log("Operation result " + sSet.GetGlobalStatus().ToString());
             return result;
         }

@@ -17,7 +17,7 @@ namespace dradavo.Desktop.FingerScanner.Configuration.Interface
             }
             else
             {
-                return new Dsclient(); ;
+                return new Dsclient();
             }
         }
     }

@@ -12,10 +12,9 @@ namespace dradavo.Desktop
         public static XmlDocument SetConfigXmlValue(XmlDocument cfgXmlDoc, string theKey, string theValue)
         {
             // Select the appSettings section
-            XmlNode settingsNode = null;
             // The XPath "//appSettings" matches the first appSettings element anywhere in the
             // document.
-            settingsNode = cfgXmlDoc.SelectSingleNode("//appSettings");
+            XmlNode settingsNode = cfgXmlDoc.SelectSingleNode("//appSettings");
 
             if (settingsNode == null)
             {
