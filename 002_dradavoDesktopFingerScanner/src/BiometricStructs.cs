@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using dradavo.Desktop.FingerScanner.Configuration;
 
 /// <summary>
 /// Field order and sizes must match the reader's native layout; fixed arrays must hold exactly
@@ -28,9 +29,9 @@ public struct BII_Template
     public Byte[] corramb;
     public Byte reference_x;
     public Byte reference_y;
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = GlobalParams.NUM_CORE)]
     public Byte[] ihcore;
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = GlobalParams.NUM_CORE)]
     public Byte[] ivcore;
     public Byte temp_xoffset;
     public Byte temp_yoffset;
@@ -38,7 +39,7 @@ public struct BII_Template
     /// <summary>
     /// The 5500-byte block takes up most of the struct's size.
     /// </summary>
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 5500)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = GlobalParams.PACKED_ARRAY_SIZE)]
     public Byte[] inphase;
 }
 
